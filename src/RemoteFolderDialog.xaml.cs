@@ -43,6 +43,10 @@ namespace SLRemoteFolderDialog
             }
             string folders = string.Empty;
             _folderMgr.GetFoldersList(_host, "", out folders);
+            if (string.IsNullOrEmpty(folders))
+            {
+                return;
+            }
 
             // The service returns the folder names joined by '|'.
             string[] folderArray = folders.Split('|');
