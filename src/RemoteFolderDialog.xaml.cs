@@ -54,7 +54,7 @@ namespace SLRemoteFolderDialog
             {
                 TreeViewItem item = new TreeViewItem();
                 item.Tag = folder;
-                item.Header = folder.ToString();
+                item.Header = folder;
                 // The placeholder child makes the expander arrow show; item_Expanded replaces it
                 // with the real subfolders.
                 item.Items.Add("*");
@@ -114,7 +114,7 @@ namespace SLRemoteFolderDialog
                         // The tag holds the full path built from the parent's tag, such as "C:\"
                         // and "Data" giving "C:\Data".
                         subItem.Tag = System.IO.Path.Combine(item.Tag.ToString(), subDir);
-                        subItem.Header = subDir.ToString();
+                        subItem.Header = subDir;
                         subItem.Items.Add("*");
                         item.Items.Add(subItem);
                     }
