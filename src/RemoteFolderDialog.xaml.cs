@@ -126,7 +126,6 @@ namespace SLRemoteFolderDialog
 
         private void folderTree_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
-            TreeView tree = (TreeView)e.OriginalSource;
         }
 
         private void btnOk_Click(object sender, RoutedEventArgs e)
